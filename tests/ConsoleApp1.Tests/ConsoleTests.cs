@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace ConsoleApp1.Tests
+{
+    // Every test that redirects Console sits in this one collection, so none runs in parallel.
+    [Collection("Console")]
+    public class ConsoleTests
+    {
+        private static string RunWithConsole(string input, Action action)
+        {
+            TextReader oldIn = Console.In;
+            TextWriter oldOut = Console.Out;
+            var output = new StringWriter();
+            Console.SetIn(new StringReader(input));
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetIn(oldIn);
+                Console.SetOut(oldOut);
+            }
+            return output.ToString();
+        }
+
+        [Fact]
+        public void ProgramFindsTheEquilibriumOfTheSampleFiles()
+        {
+            string folder = AppContext.BaseDirectory;
+            string input = string.Join("\n", folder, "agent_endow.txt", folder, "util_param.txt", "", "", "", "");
+            string output = RunWithConsole(input,
+                () => typeof(Agent).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }));
+
+            Assert.Contains("A1 0.500  0.250  0.250", output);
+            Assert.DoesNotContain("iter: 49", output);
+            string report = output.Substring(output.LastIndexOf("Price Difference"));
+            Assert.Matches(@"C2 .* 1\.26188\r?\n", report);
+            Assert.Matches(@"C3 .* 1\.05825\r?\n", report);
+            Assert.Contains("Trade   1.622 -1.320  0.041", report);
+            Assert.Matches(@"A1 +5\.318 +5\.511", report);
+        }
+    }
+}
