@@ -58,9 +58,7 @@ namespace ConsoleApp1
         {
             foreach (KeyValuePair<string, double> item in DictName)
             { 
-                // The custom format groups digits, so 0.5 prints as 0,001 and fractions are lost
-                // in the display.
-                Console.WriteLine("{0,-5} {1:0,000}", item.Key, item.Value);
+                Console.WriteLine("{0,-5} {1:0.000}", item.Key, item.Value);
             }
             Console.WriteLine();
         }

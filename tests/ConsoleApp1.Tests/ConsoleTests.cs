@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
@@ -42,6 +43,30 @@ namespace ConsoleApp1.Tests
             Assert.Matches(@"C3 .* 1\.05825\r?\n", report);
             Assert.Contains("Trade   1.622 -1.320  0.041", report);
             Assert.Matches(@"A1 +5\.318 +5\.511", report);
+        }
+
+        [Fact]
+        public void PrintDictionaryShowsThreeDecimals()
+        {
+            var table = new Dictionary<string, double> { { "C1", 0.5 } };
+            string output = RunWithConsole("", () => helperFunctions.printDictionary(table));
+
+            Assert.Equal("C1    0.500" + Environment.NewLine + Environment.NewLine, output);
+        }
+
+        [Fact]
+        public void Print2DmatrixPrintsEachRowOnALineAndWaitsForReturn()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "x,y\n1,2\n");
+            List<List<string>> matrix = helperFunctions.read2Dmatrix(file);
+            File.Delete(file);
+            string rest = null;
+            string output = RunWithConsole("\nleft", () => { helperFunctions.print2Dmatrix(matrix); rest = Console.ReadLine(); });
+
+            string nl = Environment.NewLine;
+            Assert.Equal("x y " + nl + "1 2 " + nl + nl, output);
+            Assert.Equal("left", rest);
         }
     }
 }
