@@ -147,22 +147,18 @@ namespace ConsoleApp1
 
         /// <summary>
         /// Utility is the product of each holding raised to its weight; goods with no weight are
-        /// skipped, and an empty set gives 1.
+        /// skipped, a weighted good that is not held counts as zero, and no weights give 1.
         /// </summary>
         public void computeUtility(Dictionary<Commodity, double> goods)
         {
             double totalUtil = 1;
             double param = 0;
 
-            foreach (KeyValuePair<Commodity, double> item in goods)
+            foreach (KeyValuePair<Commodity, double> item in UtilityParameters)
             {
-                
-                if (UtilityParameters.ContainsKey(item.Key))  // prevents error when no utilityParameter found for item
-                {
-                    param = UtilityParameters[item.Key];
-                    // A zero holding with a positive weight makes the whole product zero.
-                    totalUtil = totalUtil * Math.Pow( goods[item.Key], param);
-                }
+                param = item.Value;
+                // A zero holding with a positive weight makes the whole product zero.
+                totalUtil = totalUtil * Math.Pow(goods.GetValueOrDefault(item.Key), param);
              }
             utility = totalUtil;
         }

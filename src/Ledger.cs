@@ -40,32 +40,22 @@ namespace ConsoleApp1
                 Console.Write("{0,-5} {1,-7}",a.getName(), "Endow");
                 foreach (Commodity c in Commodities)
                 {
-                    // Only goods in the agent's endowment are printed, so rows can misalign with
-                    // the header when an agent lacks a good.
-                    if(a.getEndowments().ContainsKey(c))
-                    {
-                        Console.Write("{0,6:##0.000} ", a.getEndowments()[c]);
-                    }
+                    // A good the agent does not own counts as zero, so every row lines up with
+                    // the header.
+                    Console.Write("{0,6:##0.000} ", a.getEndowments().GetValueOrDefault(c));
                 }
                 Console.WriteLine();
                 Console.Write("{0,-5} {1,-7}", " ", "Demand");
                 foreach (Commodity c in Commodities)
                 {
-                    if (a.getEndowments().ContainsKey(c))
-                    {
-                        // Indexing throws KeyNotFoundException if the agent has no demand for a
-                        // good it owns, which happens when it has no utility weight for it.
-                        Console.Write("{0,6:##0.000} ", a.getDemand()[c]);
-                    }
+                    // A good without a utility weight has no demand entry and counts as zero.
+                    Console.Write("{0,6:##0.000} ", a.getDemand().GetValueOrDefault(c));
                 }
                 Console.WriteLine();
                 Console.Write("{0,-5} {1,-7}", " ", "Trade");
                 foreach (Commodity c in Commodities)
                 {
-                    if (a.getEndowments().ContainsKey(c))
-                    {
-                        Console.Write("{0,6:##0.000} ", (a.getEndowments()[c] - a.getDemand()[c]));
-                    }
+                    Console.Write("{0,6:##0.000} ", (a.getEndowments().GetValueOrDefault(c) - a.getDemand().GetValueOrDefault(c)));
                 }
                 Console.WriteLine();
             }
@@ -94,10 +84,7 @@ namespace ConsoleApp1
                     {
                         TotalDemand = TotalDemand + a.getDemand()[c];
                     }
-                    if (a.getEndowments().ContainsKey(c))
-                    {
-                        TotalTrade = TotalTrade + (a.getEndowments()[c] - a.getDemand()[c]);
-                    }
+                    TotalTrade = TotalTrade + (a.getEndowments().GetValueOrDefault(c) - a.getDemand().GetValueOrDefault(c));
                 }
                 Console.Write("{0,7:##0.000} {1,7:##0.000} {2,7:##0.000} {3,10:##0.00000}", TotalEndow, TotalDemand, TotalTrade, c.getPrice());
                 Console.WriteLine();

@@ -215,13 +215,14 @@ namespace ConsoleApp1
                 // Keyed by name, so two commodities with the same name would make Add throw.
                 Dictionary<string, double> PreviousPrices = new Dictionary<string, double>();
                 Dictionary<string, double> UpdatedPrices = new Dictionary<string, double>();
-                // Never reset, so the printed excess-demand value accumulates across rounds.
+                // Reset at the start of each round, so the printed excess-demand value is that round's.
                 double thresholdDemand = 0;
                 int Iter = 50;
                 for (int kk = 0; kk < Iter; kk++)  // demand price loop
             {
 
                 Console.WriteLine(" iter: {0,-5} ",kk);
+                thresholdDemand = 0;
                 List<Market> Trades = new List<Market>();
 
                 Dictionary<Commodity, double> currentPrices = new Dictionary<Commodity, double>();
@@ -256,6 +257,7 @@ namespace ConsoleApp1
                 }
 
 
+                double denominator = 1;
                 foreach (Commodity C in Commodities)
                 {
                     // First scale the prices so they sum to one; this result is then rescaled
@@ -263,23 +265,22 @@ namespace ConsoleApp1
                     C.setPrice(C.getPrice() / totalPrice);
                     normalisedPrices.Add(C, C.getPrice());
                     PreviousPrices.Add(C.getName(), C.getPrice());
+                    string cStripName = C.getName().Replace(" ", string.Empty);
+
+                    // C1's price is noted before any price is divided by it, so C1 becomes the
+                    // numeraire at 1 below wherever its column stands.
+                    if (cStripName == "C1" || cStripName == "c1")
+                    {
+                        denominator = C.getPrice();
+                    }
                 }
 
-                double denominator = 1;
                 // The sum-to-one values are discarded; only the rescaling by C1 below is kept.
                 normalisedPrices.Clear();
                 PreviousPrices.Clear();
                 foreach (Commodity C in Commodities)
                 {
-                    string cStripName = C.getName().Replace(" ", string.Empty);
-
                     // Prices are divided by C1's price so C1 becomes the numeraire at 1.
-                    // Commodities listed before C1 are divided by 1, so this assumes C1 is the
-                    // first column.
-                    if (cStripName == "C1" || cStripName == "c1")
-                    {
-                        denominator = C.getPrice();
-                    }
                     C.setPrice(C.getPrice() / denominator);
                     normalisedPrices.Add(C, C.getPrice());
                     PreviousPrices.Add(C.getName(), C.getPrice());

@@ -46,6 +46,33 @@ namespace ConsoleApp1.Tests
         }
 
         [Fact]
+        public void LedgerCountsAGoodNotOwnedOrNotWeightedAsZero()
+        {
+            var c1 = new Commodity();
+            c1.setName("C1");
+            c1.setPrice(1);
+            var c2 = new Commodity();
+            c2.setName("C2");
+            c2.setPrice(1);
+            var commodities = new List<Commodity> { c1, c2 };
+            var agent = new Agent();
+            agent.setName("A1");
+            agent.setEndowments(new Dictionary<Commodity, double> { { c1, 4 } });
+            agent.setUtilityParameters(new Dictionary<Commodity, double> { { c2, 1 } });
+            agent.computeIncome(commodities);
+            agent.computeDemand(new Dictionary<Commodity, double> { { c1, 1 }, { c2, 1 } });
+            var ledger = new Ledger();
+            ledger.assignAgents(new List<Agent> { agent });
+            ledger.assignCommodities(commodities);
+
+            string output = RunWithConsole("", () => { ledger.printAgentTrades(); ledger.printCommodityTrades(); ledger.printUtilities(); });
+
+            Assert.Contains("Demand  0.000", output);
+            Assert.Contains("C2       0.000   4.000  -4.000", output);
+            Assert.Matches(@"A1 +0\.000 +4\.000", output);
+        }
+
+        [Fact]
         public void PrintDictionaryShowsThreeDecimals()
         {
             var table = new Dictionary<string, double> { { "C1", 0.5 } };
