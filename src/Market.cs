@@ -5,22 +5,19 @@ namespace ConsoleApp1
     //Class Market computes price to be used in next round
     class Market
     {
-        /// <summary>
-        /// Holds the commodity object itself, despite the field's name.
-        /// </summary>
-        private Commodity name;
+        private Commodity commodity;
         private double TotalDemand;
         private double TotalSupply;
         private double Price;
 
-        public void setName(Commodity cName)
+        public void setCommodity(Commodity tradedCommodity)
         {
-            name = cName;
+            commodity = tradedCommodity;
         }
 
-        public Commodity getName()
+        public Commodity getCommodity()
         {
-            return name;
+            return commodity;
         }
 
         public void setTotalDemand(double totalDemand)
@@ -71,15 +68,15 @@ namespace ConsoleApp1
                 sum = sum + item.Value;
             }
 
-            Dictionary<Commodity, double> normalledPrices = new Dictionary<Commodity, double>();
+            Dictionary<Commodity, double> normalisedPrices = new Dictionary<Commodity, double>();
             foreach(Commodity c in C)
             {
                 if (DictPrices.ContainsKey(c))
                 {
-                    normalledPrices[c] = DictPrices[c] / sum;
+                    normalisedPrices[c] = DictPrices[c] / sum;
                 }
             }
-            return normalledPrices;
+            return normalisedPrices;
         }
     }
 }

@@ -305,7 +305,7 @@ namespace ConsoleApp1
                     C.computeSupply();
 
                     Market tradedQty = new Market();
-                    tradedQty.setName(C);
+                    tradedQty.setCommodity(C);
                     tradedQty.setTotalDemand(C.getDemand());
                     tradedQty.setTotalSupply(C.getSupply());
 
