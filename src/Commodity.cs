@@ -24,9 +24,9 @@ namespace ConsoleApp1
             return Owners;
         }
 
-        public void setDemandByAgent(Dictionary<Agent, double> dictDemandByOwner)
+        public void setDemandByAgent(Dictionary<Agent, double> dictDemandByAgent)
         {
-            DemandByAgent = dictDemandByOwner;
+            DemandByAgent = dictDemandByAgent;
         }
 
         /// <summary>

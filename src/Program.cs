@@ -78,7 +78,7 @@ namespace ConsoleApp1
             //List to store all Agents
             List<Agent> Agents = new List<Agent>();
             List<List<string>> endowmentSpace = new List<List<string>>();
-            List<List<string>> uTilitySpace = new List<List<string>>();
+            List<List<string>> utilitySpace = new List<List<string>>();
 
             //Load Endowment and utility files
             string pathAndFileName = "D:\\velmeria\\ModlEcon\\C#_Codes\\tutorial\\ConsoleApp1\\ConsoleApp1\\agent_endow.txt";
@@ -108,7 +108,7 @@ namespace ConsoleApp1
             // The first row holds commodity names and the first column holds agent names; all
             // other cells must parse as doubles.
             endowmentSpace = helperFunctions.read2Dmatrix(pathAndFileName);
-            uTilitySpace = helperFunctions.read2Dmatrix(utilityPath);
+            utilitySpace = helperFunctions.read2Dmatrix(utilityPath);
 
             //create cpommodities from first row of endowmentSpace
             List<string> commodityNames = endowmentSpace[0]; //first row of endowmentspace
@@ -144,8 +144,8 @@ namespace ConsoleApp1
                     temp.setEndowments(Endowments);
                 }
 
-                //now to extract utility parameters from utilitySPace
-                for (int ii = 1; ii < uTilitySpace.Count; ii++)
+                //now to extract utility parameters from utilitySpace
+                for (int ii = 1; ii < utilitySpace.Count; ii++)
                 {
                     Dictionary<Commodity, double> UtilityParameters = new Dictionary<Commodity, double>();
                     // Weights are rescaled to sum to one so that spending equals income. Example:
@@ -153,22 +153,22 @@ namespace ConsoleApp1
                     double totalParam = 0; 
 
                     //first compute the sum of the parameters
-                    for (int jj = 1; jj < uTilitySpace[ii].Count(); jj++)
+                    for (int jj = 1; jj < utilitySpace[ii].Count(); jj++)
                     { 
-                        totalParam += Convert.ToDouble(uTilitySpace[ii][jj]);
+                        totalParam += Convert.ToDouble(utilitySpace[ii][jj]);
                     }
 
                     //now extract utility parameters from matrix and assign to Agents
-                    for (int jj = 1; jj < uTilitySpace[ii].Count(); jj++)
+                    for (int jj = 1; jj < utilitySpace[ii].Count(); jj++)
                     {
                         // Utility rows are matched to agents by name; a row with no matching agent
                         // is ignored. A duplicated name makes Add throw on the repeated commodity.
                         for (int kk = 0; kk < Agents.Count; kk++)
                         {
                             Agent temp = Agents[kk];
-                            if (temp.getName() == uTilitySpace[ii][0])
+                            if (temp.getName() == utilitySpace[ii][0])
                             {
-                                UtilityParameters.Add(Commodities[jj - 1], Convert.ToDouble(uTilitySpace[ii][jj])/totalParam);  // by dividing the parameter by the sum
+                                UtilityParameters.Add(Commodities[jj - 1], Convert.ToDouble(utilitySpace[ii][jj])/totalParam);  // by dividing the parameter by the sum
                                                                                                                                //              of the parameters, the sum of parameters is
                                                                                                                                //              normalized to unity.  This is not the same
                                                                                                                                //              as the norm of the parameters, which is based
@@ -216,13 +216,13 @@ namespace ConsoleApp1
                 Dictionary<string, double> PreviousPrices = new Dictionary<string, double>();
                 Dictionary<string, double> UpdatedPrices = new Dictionary<string, double>();
                 // Reset at the start of each round, so the printed excess-demand value is that round's.
-                double thresholdDemand = 0;
+                double excessDemandValue = 0;
                 int Iter = 50;
                 for (int kk = 0; kk < Iter; kk++)  // demand price loop
             {
 
                 Console.WriteLine(" iter: {0,-5} ",kk);
-                thresholdDemand = 0;
+                excessDemandValue = 0;
                 List<Market> Trades = new List<Market>();
 
                 Dictionary<Commodity, double> currentPrices = new Dictionary<Commodity, double>();
@@ -304,25 +304,25 @@ namespace ConsoleApp1
                     C.computeDemand();
                     C.computeSupply();
 
-                    Market tradedQty = new Market();
-                    tradedQty.setCommodity(C);
-                    tradedQty.setTotalDemand(C.getDemand());
-                    tradedQty.setTotalSupply(C.getSupply());
+                    Market market = new Market();
+                    market.setCommodity(C);
+                    market.setTotalDemand(C.getDemand());
+                    market.setTotalSupply(C.getSupply());
 
                     //compute demand-supply excess value
-                    thresholdDemand = thresholdDemand + C.getPrice() * (C.getDemand() - C.getSupply());
+                    excessDemandValue = excessDemandValue + C.getPrice() * (C.getDemand() - C.getSupply());
 
 
                     // The price update divides by supply, so a good nobody owns gives infinity or
                     // NaN.
-                    tradedQty.UpdatePrice(C.getDemand(), C.getSupply(), C.getPrice());
-                    Console.WriteLine("{0,-6} {1,6:###.000} {2,6:###.000} {3,8:##0.000} {4,10:##0.00000} {5,10:##0.00000}", C.getName(), C.getDemand(), C.getSupply(), C.getDemand() - C.getSupply(), C.getPrice(), tradedQty.getUpdatedPrice());
+                    market.UpdatePrice(C.getDemand(), C.getSupply(), C.getPrice());
+                    Console.WriteLine("{0,-6} {1,6:###.000} {2,6:###.000} {3,8:##0.000} {4,10:##0.00000} {5,10:##0.00000}", C.getName(), C.getDemand(), C.getSupply(), C.getDemand() - C.getSupply(), C.getPrice(), market.getUpdatedPrice());
 
                     //use commodity method to updateprice
-                    C.setPrice(tradedQty.getUpdatedPrice());
+                    C.setPrice(market.getUpdatedPrice());
                     UpdatedPrices.Add(C.getName(), C.getPrice());
                 }
-                Console.WriteLine("Value of Excess Demand = {0,10:##0.000000 }", thresholdDemand);
+                Console.WriteLine("Value of Excess Demand = {0,10:##0.000000 }", excessDemandValue);
                 double pricesDifference = 0;
 
                 // Measures convergence as the sum of absolute price changes this round, matched by
