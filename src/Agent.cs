@@ -54,7 +54,6 @@ namespace ConsoleApp1
             income = 0;  //reset income value to zero;
             foreach (Commodity C in ListOfCommodities)
             {
-                string commodity = C.getName();
                 double CommodityPrice = C.getPrice();
                 double CommodityOwned;
 
@@ -124,7 +123,6 @@ namespace ConsoleApp1
             expenditure = 0;  //reset expenditure value to zero;
             foreach (Commodity C in ListOfCommodities)
             {
-                string commodity = C.getName();
                 double commodityPrice = C.getPrice();
                 double commodityDemand;
 

@@ -22,13 +22,11 @@ namespace ConsoleApp1
             using (var reader = new StreamReader(pathAndFileName))
             {               
                 string line;
-                int lineNumber = 0;
                 while ((line = reader.ReadLine()) != null)
                 {                   
                     //split each line into list of strings                    
                     List<string> lineData = line.Split(',').ToList<string>();
                     data2D.Add(lineData);
-                    lineNumber++;
                 }
             }
             return data2D;
@@ -223,7 +221,6 @@ namespace ConsoleApp1
 
                 Console.WriteLine(" iter: {0,-5} ",kk);
                 excessDemandValue = 0;
-                List<Market> Trades = new List<Market>();
 
                 Dictionary<Commodity, double> currentPrices = new Dictionary<Commodity, double>();
                 Dictionary<Commodity, double> normalisedPrices = new Dictionary<Commodity, double>();
