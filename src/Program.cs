@@ -213,14 +213,13 @@ namespace ConsoleApp1
                 // Keyed by name, so two commodities with the same name would make Add throw.
                 Dictionary<string, double> PreviousPrices = new Dictionary<string, double>();
                 Dictionary<string, double> UpdatedPrices = new Dictionary<string, double>();
-                // Reset at the start of each round, so the printed excess-demand value is that round's.
-                double excessDemandValue = 0;
                 int Iter = 50;
                 for (int kk = 0; kk < Iter; kk++)  // demand price loop
             {
 
                 Console.WriteLine(" iter: {0,-5} ",kk);
-                excessDemandValue = 0;
+                // Declared in the round, so the printed excess-demand value is that round's.
+                double excessDemandValue = 0;
 
                 Dictionary<Commodity, double> currentPrices = new Dictionary<Commodity, double>();
                 Dictionary<Commodity, double> normalisedPrices = new Dictionary<Commodity, double>();
